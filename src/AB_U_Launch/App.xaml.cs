@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace AB_U_Launch
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,536 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Windows;
+using System.Windows.Threading;
+using System.Xml;
+using System.IO.Compression;
+using System.Diagnostics;
+using System.Windows.Controls;
+using System.Linq.Expressions;
+
+namespace AB_U_Launch
+{
+    public partial class MainWindow : Window
+    {
+        String xmlFile = "Assets/version.xml";
+        private string zipPath = @".\Game1.zip";
+        string zipPath2 = @".\\tempDirectoryUnzip\\AB_U_G-main\\TestNetWork_2.zip";
+        private readonly string appTemlPath = "tempDirectoryUnzip";
+        private readonly string appTemlPath2 = "tempDirectoryUnzip2";
+        private string _xmlVersionFile_L;
+        private string _xmlVersionFileServer_L;
+        private string _xmlVersionFile_G;
+        private string _xmlVersionFileServer_G;
+        private Int32 _xmlBytesFileGameFromServer;
+        private Int32 delitel = 1024 * 8;
+        public int? idProcessApp = null;
+        private bool appStarting = false;
+        bool isStartUnzipUpdateFileApp = true;
+        bool Stopapp = false;
+        bool Cancalq = false;
+        bool Cancalqq = false;
+        DispatcherTimer dispTimer;
+        public Thread threadq;
+        public Thread threadqq;
+        public Thread threadqqq;
+        public Thread threadqqqq;
+        public Thread threadqqqqq;
+        public ZipArchive zipfileServer;
+        System.Net.WebClient clientDownloadApp = new WebClient();
+        bool updateL = true;
+        public MainWindow()
+        {
+            //Download the server version file
+            ServerXMLDownload();
+            InitializeComponent();
+            //Read local version file
+            LocateVersionXML();
+            //Start the status timer
+            CAppS();
+            if (File.Exists(zipPath))
+            {
+                File.Delete(zipPath);
+            }
+            if (Directory.Exists(appTemlPath + "/"))
+            {
+                Directory.Delete(appTemlPath + "/", true);
+            }
+            if (Directory.Exists(appTemlPath2 + "/"))
+            {
+                Directory.Delete(appTemlPath2 + "/", true);
+            }
+        }
+        private void UIStart()
+        {
+            if (_xmlVersionFile_L != _xmlVersionFileServer_L && updateL == true)
+            {
+                MessageBoxResult result = MessageBox.Show("Update launcher?", "Update", MessageBoxButton.YesNo);
+                if (result == MessageBoxResult.Yes)
+                {
+                    AllowUpdate();
+                }
+                else //IF NO PRESSED
+                {
+                    MessageBox.Show(this._xmlVersionFile_L + "/" + this._xmlVersionFileServer_L, "Це хуйня полная", MessageBoxButton.OK);
+                }
+            }
+            //WinTryStr
+            TextBlock();
+        }
+        private void LocateVersionXML()
+        {
+            //Read version file
+            XmlReader xmlReader = XmlReader.Create(xmlFile);
+            while (xmlReader.Read())
+            {
+                if ((xmlReader.NodeType == XmlNodeType.Element))
+                {
+                    if (xmlReader.Name == "Main")
+                    {
+                        xmlReader.ReadToFollowing("version_L");
+                        _xmlVersionFile_L = xmlReader.ReadElementContentAsString();
+                    }
+                }
+            }
+            if (File.Exists(@"Game\Version.txt"))
+            {
+                _xmlVersionFile_G = File.ReadAllText(@"Game\Version.txt");
+            }
+            else
+            {
+                _xmlVersionFile_G = "0.0.0";
+            }
+
+        }
+        public async void ServerXMLDownload()
+        {
+            try
+            {
+                var serverClient = new HttpClient();
+                var responseServerClient = await serverClient.GetAsync(new Uri("https://raw.githubusercontent.com"));
+                //Check internet
+                if (responseServerClient.IsSuccessStatusCode == true)
+                {
+                    WebClient client = new WebClient();
+                    client.DownloadFileCompleted += CDVXMLServer;
+                    client.DownloadFileAsync(new Uri("https://updates.example/AB_U_L/main/Assets/versionServer.xml"), @"Assets/versionServer.xml");
+                    Servo.Text = "Server online";
+                }
+            }
+            catch
+            {
+                Servo.Text = "Сервак наелся и спит!";
+            }
+        }
+
+        //начинает отменять загрузку при нажатии ButtonCancelDownloadApp
+        private void ButtonCancelDownloadApp(object sender, RoutedEventArgs e)
+        {
+            this.clientDownloadApp.CancelAsync();
+            this.clientDownloadApp.Dispose();
+            Thread.Sleep(1000);
+            //Update bar and text from thread "progreebar" names
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqqqq));
+            if (File.Exists(zipPath))
+            {
+                File.Delete(zipPath);
+            }
+            this.Cnopkavkl();
+        }
+        //Downloading version.xml from server
+        private void CDVXMLServer(object sender, AsyncCompletedEventArgs e)
+        {
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("Error " + e.Error);
+            }
+            else
+            {
+                ServerVersionXML();
+            }
+        }
+        //Locating the server version file
+        public void ServerVersionXML()
+        {
+            XmlTextReader xmlText = new XmlTextReader(@"Assets/versionServer.xml");
+            xmlText.DtdProcessing = DtdProcessing.Prohibit;
+            while (xmlText.Read())
+            {
+                if ((xmlText.NodeType == XmlNodeType.Element))
+                {
+                    if (xmlText.Name == "Main")
+                    {
+                        xmlText.ReadToFollowing("version");
+                        _xmlVersionFileServer_G = xmlText.ReadElementContentAsString();
+                        xmlText.ReadToFollowing("version_L");
+                        _xmlVersionFileServer_L = xmlText.ReadElementContentAsString();
+                        xmlText.ReadToFollowing("Bytesq");
+                        _xmlBytesFileGameFromServer = xmlText.ReadElementContentAsInt();
+                    }
+                }
+            }
+            //Compare versions
+            UIStart();
+        }
+        //Outputting the values of version.xml and versionserver.xml to the textblocks
+        private void TextBlock()
+        {
+            TextBlokUpdate.Text = "L: " + _xmlVersionFile_L + "/" + _xmlVersionFile_G;
+            TextBlockUpdate.Text = "S: " + _xmlVersionFileServer_L + "/" + _xmlVersionFileServer_G;
+        }
+        //Update launcher started
+        private void AllowUpdate()
+        {
+            ProcessStartInfo startInfoUpdate = new ProcessStartInfo();
+            startInfoUpdate.FileName = @"UpdateScam.exe";
+            Process processUpdate = new Process();
+            processUpdate.StartInfo = startInfoUpdate;
+            processUpdate.Start();
+            this.Close();
+        }
+        //Starting the game
+        private void ButtonUpdatePL(object shender, RoutedEventArgs rea)
+        {
+            ProcessStartInfo startInfoUpda = new ProcessStartInfo();
+            startInfoUpda.FileName = @"Game\Test_NetWork.exe";
+            Process processUpda = new Process();
+            processUpda.StartInfo = startInfoUpda;
+            processUpda.Start();
+            idProcessApp = processUpda.Id;
+        }
+        //stop game
+        private void ButtonGameStop(object shender, RoutedEventArgs rea)
+        {
+            Stopapp = true;
+        }
+        //TIMER 3000ms
+        private void CAppS()
+        {
+            dispTimer = new DispatcherTimer();
+            dispTimer.Tick += new EventHandler(SAMM);
+            dispTimer.Interval = new TimeSpan(0, 0, 3);
+            dispTimer.Start();
+        }
+        public async void SAMM(Object source, EventArgs ea)
+        {
+            Process[] processesUsers = Process.GetProcesses();
+            foreach (Process allprocess in processesUsers)
+            {
+                if (appStarting == true && Stopapp == true)
+                {
+                    Process.GetProcessById((int)idProcessApp).Kill();
+                    Stopapp = false;
+                }
+                if (allprocess.Id == idProcessApp)
+                {
+                    appStarting = true;
+                    break;
+                }
+                else if (allprocess.Id != idProcessApp)
+                {
+                    appStarting = false;
+                }
+            }
+            if (appStarting == true)
+            {
+                Button.Click -= ButtonUpdatePL;
+                Button.Click -= ButtonGameStop;
+                Button.Click -= ButtonUpdateDialogWindow;
+                Button.Click -= ButtonCancelDownloadApp;
+                Button.Click += ButtonGameStop;
+                Button.Content = "Stop";
+            }
+            else
+            {
+                //Checking for a game
+                if (!File.Exists(@"Game\Test_NetWork.exe") && Cancalq == false && Cancalqq == false)
+                {
+                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonGameStop;
+                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonCancelDownloadApp;
+                    Button.Content = "Download";
+                    Button.Click += ButtonUpdateDialogWindow;
+                }
+                //Comparison of local and server versions
+                else if (_xmlVersionFile_G != _xmlVersionFileServer_G && _xmlVersionFile_G != "0.0.0")
+                {
+                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonGameStop;
+                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonCancelDownloadApp;
+                    Button.Content = "Update";
+                    Button.Click += ButtonUpdateDialogWindow;
+                }
+                //Canceling downloads
+                else if (Cancalq == true)
+                {
+                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonGameStop;
+                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonCancelDownloadApp;
+                    Button.Content = "Cancel";
+                    Button.Click += ButtonCancelDownloadApp;
+                }
+                //Игнор кнопок
+                else if (Cancalqq == true)
+                {
+                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonGameStop;
+                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonCancelDownloadApp;
+                    Button.Content = "";
+                }
+                //Кнопки включены
+                else
+                {
+                    Cnopkavkl();
+                }
+            }
+            var serverClient = new HttpClient();
+            try
+            {
+                var responseServerClient = await serverClient.GetAsync(new Uri("https://raw.githubusercontent.com"));
+                //Check internet
+                if (responseServerClient.IsSuccessStatusCode == true)
+                {
+                    Servo.Text = "Server online";
+                }
+                else
+                {
+                    Servo.Text = "Сервак наелся и спит!";
+                }
+            }
+            catch
+            {
+                Servo.Text = "Сервак наелся и спит!";
+            }
+            serverClient.Dispose();
+        }
+
+        ////update or download app trigger
+        private void ButtonUpdateDialogWindow(object sender, RoutedEventArgs rea)
+        {
+            //Reassigning the value to the button
+            this.Button.Content = "Cancel";
+            this.Button.Click += ButtonCancelDownloadApp;
+            Cancalq = true;
+            ServerGameDownload();
+        }
+
+        //Downloading game from server
+        public void ServerGameDownload()
+        {
+            ProgressDG.Maximum = _xmlBytesFileGameFromServer / delitel;
+            this.clientDownloadApp.DownloadFileCompleted += new AsyncCompletedEventHandler(CDVGameServer);
+            this.clientDownloadApp.DownloadFileAsync(new Uri("https://updates.example/AB_U_G/archive/refs/heads/main.zip"), zipPath);
+            this.clientDownloadApp.DownloadProgressChanged += new DownloadProgressChangedEventHandler(PDServerGame);
+        }
+        private void CDVGameServer(object sender, AsyncCompletedEventArgs e)
+        {
+            Cancalq = false;
+            Button.Click -= ButtonCancelDownloadApp;
+            //Checking for errors or canceling a download
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("Error: " + e.Error + " " + e.Cancelled);
+                clientDownloadApp.Dispose();
+                Cancalqq = false;
+            }
+            else
+            {
+                this.Button.Content = "";
+                Cancalqq = true;
+                Downloadt.Text = "Delete old version game...";
+                threadqq = new Thread(this.Ydalenie);
+                threadqq.Start();
+            }
+        }
+        //Deleting the old game and the temporary folders
+        public void Ydalenie()
+        {
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.q));
+            if (Directory.Exists("Game/"))
+            {
+                Directory.Delete("Game/", true);
+                Directory.CreateDirectory("Game");
+            };
+            if (Directory.Exists(appTemlPath + "/"))
+            {
+                Directory.Delete(appTemlPath + "/", true);
+            };
+            if (!Directory.Exists(appTemlPath + "/"))
+            {
+                Directory.CreateDirectory(appTemlPath + "/");
+            };
+            if (Directory.Exists(appTemlPath2 + "/"))
+            {
+                Directory.Delete(appTemlPath2 + "/", true);
+            };
+            if (!Directory.Exists(appTemlPath2 + "/"))
+            {
+                Directory.CreateDirectory(appTemlPath2 + "/");
+            };
+            //wait for his drawing
+            Thread.Sleep(2000);
+            Razarhivaciya();
+        }
+        //Update bar and text from thread "ydalenie" 1-4 names
+        public void q()
+        {
+            ProgressDG.Value = 0;
+            ProgressDG.Maximum = 5;
+        }
+        public void qq()
+        {
+            ProgressDG.Value = 1;
+            Downloadt.Text = ".zip -> .zip + tolm";
+        }
+        public void qqq()
+        {
+            ProgressDG.Value = 2;
+            Downloadt.Text = ".zip + tolm -> Files game";
+        }
+        public void qqqq()
+        {
+            ProgressDG.Value = 3;
+            Downloadt.Text = "Files game -> Game";
+        }
+        public void qqqqq()
+        {
+            ProgressDG.Value = 4;
+            Downloadt.Text = "Cleaning Upload Files";
+        }
+        public void qqqqqq()
+        {
+            ProgressDG.Value = 5;
+            Downloadt.Text = "The game is installed";
+        }
+        public void qqqqqqq()
+        {
+            ProgressDG.Value = 0;
+            Downloadt.Text = "";
+        }
+        //Thread progreebar 4
+        public void Ydalenie2()
+        {
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqq));
+            Thread.Sleep(2000);
+            File.Delete(zipPath);
+            Directory.Delete(appTemlPath, true);
+            Directory.Delete(appTemlPath2, true);
+            Thread.Sleep(2000);
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqqq));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.Cnopkavkl));
+            threadqqqqq.Abort();
+        }
+        //Buttons enabled: start game
+        public void Cnopkavkl()
+        {
+            this.Button.Click -= ButtonGameStop;
+            this.Button.Click += ButtonUpdatePL;
+            this.Button.Content = "Start Game";
+            Cancalqq = false;
+            Cancalq = false;
+        }
+        //Unpacking into a temporary file
+        public void Razarhivaciya()
+        {
+            Thread.Sleep(2000);
+            threadq = new Thread(this.Razarhivaciya1);
+            threadq.Start();
+            threadq.Join();
+            Thread.Sleep(2000);
+            threadqqq = new Thread(this.Razarhivaciya3);
+            threadqqq.Start();
+            threadqqq.Join();
+            Thread.Sleep(2000);
+            threadqqqq = new Thread(this.Razarhivaciya2);
+            threadqqqq.Start();
+            threadqqqq.Join();
+            Thread.Sleep(2000);
+            threadqqqqq = new Thread(this.Ydalenie2);
+            threadqqqqq.Start();
+            Thread.Sleep(1000);
+            //stop thread "threadqq" after unzip
+            threadqq.Abort();
+        }
+        //runs in thread "threadq"
+        public void Razarhivaciya1()
+        {
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.qq));
+            zipfileServer = ZipFile.OpenRead(zipPath);
+            foreach (ZipArchiveEntry file in zipfileServer.Entries)
+            {
+                if (isStartUnzipUpdateFileApp == true)
+                {
+                    file.Archive.ExtractToDirectory(appTemlPath);
+                    isStartUnzipUpdateFileApp = false;
+                    break;
+                }
+            }
+            zipfileServer.Dispose();
+            threadq.Abort();
+        }
+        //runs in thread "threadqqqq"
+        public void Razarhivaciya2()
+        {
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqq));
+            string[] dirs = Directory.GetFileSystemEntries(appTemlPath2 + "/TestNetWork_2");
+            foreach (string dir in dirs)
+            {
+                FileAttributes attribut = File.GetAttributes(dir);
+                DirectoryInfo fileDir = new DirectoryInfo(dir);
+                FileInfo fileInfanan = new FileInfo(dir);
+                if (!Directory.Exists("Game/"))
+                {
+                    Directory.CreateDirectory(@"Game");
+                }
+                if ((attribut & FileAttributes.Directory) == FileAttributes.Directory)
+                {
+                    if (Directory.Exists("Game/" + fileDir.Name))
+                    {
+                        Directory.Delete("Game/" + fileDir.Name, true);
+                    }
+
+                    fileDir.MoveTo("Game/" + fileDir.Name);
+                }
+                else if ((attribut & FileAttributes.Directory) != FileAttributes.Directory)
+                {
+                    if (File.Exists("Game/" + fileInfanan.Name))
+                    {
+                        File.Delete("Game/" + fileInfanan.Name);
+                    }
+                    fileInfanan.MoveTo("Game/" + fileInfanan.Name);
+                }
+            }
+            threadqqqq.Abort();
+        }
+        public void Razarhivaciya3()
+        {
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqq));
+            Ionic.Zip.ZipFile tests = Ionic.Zip.ZipFile.Read(zipPath2);
+            tests.ExtractAll(appTemlPath2, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
+            foreach (Ionic.Zip.ZipEntry toExtract in tests)
+            {
+                if (toExtract.FileName == "fileName")
+                {
+                    toExtract.Extract(appTemlPath2);
+                }
+            }
+            tests.Dispose();
+            threadqqq.Abort();
+        }
+        public delegate void MyDelegate();
+
+        private void PDServerGame(object sender, DownloadProgressChangedEventArgs dpcea)
+        {
+            Downloadt.Text = "Upload: " + (dpcea.BytesReceived / delitel) + " Kb" + " || " + (_xmlBytesFileGameFromServer / delitel) + " Kb // " + Math.Truncate((float)(dpcea.BytesReceived / (float)_xmlBytesFileGameFromServer * 100f)) + "%";
+            ProgressDG.Value = dpcea.BytesReceived / delitel;
+        }
+    }
+}
