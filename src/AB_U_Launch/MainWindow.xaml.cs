@@ -111,13 +111,13 @@ namespace AB_U_Launch
             try
             {
                 var serverClient = new HttpClient();
-                var responseServerClient = await serverClient.GetAsync(new Uri("https://raw.githubusercontent.com"));
+                var responseServerClient = await serverClient.GetAsync(new Uri(Properties.Settings.Default.Server));
                 //Check internet
                 if (responseServerClient.IsSuccessStatusCode == true)
                 {
                     WebClient client = new WebClient();
                     client.DownloadFileCompleted += CDVXMLServer;
-                    client.DownloadFileAsync(new Uri("https://updates.example/AB_U_L/main/Assets/versionServer.xml"), @"Assets/versionServer.xml");
+                    client.DownloadFileAsync(new Uri(Properties.Settings.Default.Server + "/AB_U_L/main/Assets/versionServer.xml"), @"Assets/versionServer.xml");
                     Servo.Text = "Server online";
                 }
             }
@@ -294,7 +294,7 @@ namespace AB_U_Launch
             var serverClient = new HttpClient();
             try
             {
-                var responseServerClient = await serverClient.GetAsync(new Uri("https://raw.githubusercontent.com"));
+                var responseServerClient = await serverClient.GetAsync(new Uri(Properties.Settings.Default.Server));
                 //Check internet
                 if (responseServerClient.IsSuccessStatusCode == true)
                 {
@@ -327,7 +327,7 @@ namespace AB_U_Launch
         {
             ProgressDG.Maximum = _xmlBytesFileGameFromServer / delitel;
             this.clientDownloadApp.DownloadFileCompleted += new AsyncCompletedEventHandler(CDVGameServer);
-            this.clientDownloadApp.DownloadFileAsync(new Uri("https://updates.example/AB_U_G/archive/refs/heads/main.zip"), zipPath);
+            this.clientDownloadApp.DownloadFileAsync(new Uri(Properties.Settings.Default.Server + "/AB_U_G/archive/refs/heads/main.zip"), zipPath);
             this.clientDownloadApp.DownloadProgressChanged += new DownloadProgressChangedEventHandler(PDServerGame);
         }
         private void CDVGameServer(object sender, AsyncCompletedEventArgs e)

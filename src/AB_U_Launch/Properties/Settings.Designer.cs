@@ -13,5 +13,16 @@ namespace AB_U_Launch.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://updates.example")]
+        public string Server
+        {
+            get
+            {
+                return ((string)(this["Server"]));
+            }
+        }
     }
 }
