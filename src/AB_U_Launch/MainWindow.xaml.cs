@@ -424,6 +424,8 @@ namespace AB_U_Launch
             Directory.Delete(appTemlPath, true);
             Directory.Delete(appTemlPath2, true);
             Thread.Sleep(2000);
+            LocateVersionXML();
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.TextBlock));
             this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqqq));
             this.Dispatcher.BeginInvoke(new MyDelegate(this.Cnopkavkl));
             threadqqqqq.Abort();
@@ -432,6 +434,7 @@ namespace AB_U_Launch
         public void Cnopkavkl()
         {
             this.Button.Click -= ButtonGameStop;
+            this.Button.Click -= ButtonUpdatePL;
             this.Button.Click += ButtonUpdatePL;
             this.Button.Content = "Start Game";
             Cancalqq = false;
