@@ -257,7 +257,7 @@ namespace AB_U_Launch
                     Button.Click += ButtonUpdateDialogWindow;
                 }
                 //Comparison of local and server versions
-                else if (_xmlVersionFile_G != _xmlVersionFileServer_G && _xmlVersionFile_G != "0.0.0")
+                else if (_xmlVersionFile_G != _xmlVersionFileServer_G && _xmlVersionFile_G != "0.0.0" && Cancalq == false && Cancalqq == false)
                 {
                     Button.Click -= ButtonUpdatePL;
                     Button.Click -= ButtonGameStop;
@@ -326,6 +326,8 @@ namespace AB_U_Launch
         public void ServerGameDownload()
         {
             ProgressDG.Maximum = _xmlBytesFileGameFromServer / delitel;
+            this.clientDownloadApp.DownloadFileCompleted -= CDVGameServer;
+            this.clientDownloadApp.DownloadProgressChanged -= PDServerGame;
             this.clientDownloadApp.DownloadFileCompleted += new AsyncCompletedEventHandler(CDVGameServer);
             this.clientDownloadApp.DownloadFileAsync(new Uri(Properties.Settings.Default.Server + "/AB_U_G/archive/refs/heads/main.zip"), zipPath);
             this.clientDownloadApp.DownloadProgressChanged += new DownloadProgressChangedEventHandler(PDServerGame);
