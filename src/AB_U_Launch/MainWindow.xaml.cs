@@ -96,6 +96,7 @@ namespace AB_U_Launch
                     }
                 }
             }
+            xmlReader.Dispose();
             if (File.Exists(@"Game\Version.txt"))
             {
                 _xmlVersionFile_G = File.ReadAllText(@"Game\Version.txt");
@@ -173,6 +174,7 @@ namespace AB_U_Launch
                     }
                 }
             }
+            xmlText.Dispose();
             //Compare versions
             UIStart();
         }
@@ -222,7 +224,14 @@ namespace AB_U_Launch
             {
                 if (appStarting == true && Stopapp == true)
                 {
-                    Process.GetProcessById((int)idProcessApp).Kill();
+                    try
+                    {
+                        Process.GetProcessById((int)idProcessApp).Kill();
+                    }
+                    catch (ArgumentException)
+                    {
+                        //the game has already exited
+                    }
                     Stopapp = false;
                 }
                 if (allprocess.Id == idProcessApp)
@@ -317,6 +326,7 @@ namespace AB_U_Launch
         {
             //Reassigning the value to the button
             this.Button.Content = "Cancel";
+            this.Button.Click -= ButtonUpdateDialogWindow;
             this.Button.Click += ButtonCancelDownloadApp;
             Cancalq = true;
             ServerGameDownload();
@@ -377,6 +387,7 @@ namespace AB_U_Launch
             {
                 Directory.CreateDirectory(appTemlPath2 + "/");
             };
+            isStartUnzipUpdateFileApp = true;
             //wait for his drawing
             Thread.Sleep(2000);
             Razarhivaciya();
