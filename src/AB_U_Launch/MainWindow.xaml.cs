@@ -34,11 +34,11 @@ namespace AB_U_Launch
         bool Cancalq = false;
         bool Cancalqq = false;
         DispatcherTimer dispTimer;
-        public Thread threadq;
-        public Thread threadqq;
-        public Thread threadqqq;
-        public Thread threadqqqq;
-        public Thread threadqqqqq;
+        public Thread threadUnzipDownload;
+        public Thread threadDeleteOldGame;
+        public Thread threadUnzipGameArchive;
+        public Thread threadMoveGameFiles;
+        public Thread threadDeleteDownloadFiles;
         public ZipArchive zipfileServer;
         System.Net.WebClient clientDownloadApp = new WebClient();
         bool updateL = true;
@@ -134,8 +134,8 @@ namespace AB_U_Launch
             this.clientDownloadApp.CancelAsync();
             this.clientDownloadApp.Dispose();
             Thread.Sleep(1000);
-            //Update bar and text from thread "progreebar" names
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqqqq));
+            //Update bar and text
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressCleared));
             if (File.Exists(zipPath))
             {
                 File.Delete(zipPath);
@@ -358,14 +358,14 @@ namespace AB_U_Launch
                 this.Button.Content = "";
                 Cancalqq = true;
                 Downloadt.Text = "Delete old version game...";
-                threadqq = new Thread(this.Ydalenie);
-                threadqq.Start();
+                threadDeleteOldGame = new Thread(this.DeleteOldGame);
+                threadDeleteOldGame.Start();
             }
         }
         //Deleting the old game and the temporary folders
-        public void Ydalenie()
+        public void DeleteOldGame()
         {
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.q));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressDeleteOldGame));
             if (Directory.Exists("Game/"))
             {
                 Directory.Delete("Game/", true);
@@ -390,48 +390,48 @@ namespace AB_U_Launch
             isStartUnzipUpdateFileApp = true;
             //wait for his drawing
             Thread.Sleep(2000);
-            Razarhivaciya();
+            UnpackGame();
         }
-        //Update bar and text from thread "ydalenie" 1-4 names
-        public void q()
+        //Update bar and text from the install threads
+        public void ShowProgressDeleteOldGame()
         {
             ProgressDG.Value = 0;
             ProgressDG.Maximum = 5;
         }
-        public void qq()
+        public void ShowProgressUnzipDownload()
         {
             ProgressDG.Value = 1;
             Downloadt.Text = ".zip -> .zip + tolm";
         }
-        public void qqq()
+        public void ShowProgressUnzipGameArchive()
         {
             ProgressDG.Value = 2;
             Downloadt.Text = ".zip + tolm -> Files game";
         }
-        public void qqqq()
+        public void ShowProgressMoveGameFiles()
         {
             ProgressDG.Value = 3;
             Downloadt.Text = "Files game -> Game";
         }
-        public void qqqqq()
+        public void ShowProgressDeleteDownloadFiles()
         {
             ProgressDG.Value = 4;
             Downloadt.Text = "Cleaning Upload Files";
         }
-        public void qqqqqq()
+        public void ShowProgressGameInstalled()
         {
             ProgressDG.Value = 5;
             Downloadt.Text = "The game is installed";
         }
-        public void qqqqqqq()
+        public void ShowProgressCleared()
         {
             ProgressDG.Value = 0;
             Downloadt.Text = "";
         }
-        //Thread progreebar 4
-        public void Ydalenie2()
+        //runs in thread "threadDeleteDownloadFiles"
+        public void DeleteDownloadFiles()
         {
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqq));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressDeleteDownloadFiles));
             Thread.Sleep(2000);
             File.Delete(zipPath);
             Directory.Delete(appTemlPath, true);
@@ -439,9 +439,9 @@ namespace AB_U_Launch
             Thread.Sleep(2000);
             LocateVersionXML();
             this.Dispatcher.BeginInvoke(new MyDelegate(this.TextBlock));
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqqqq));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressGameInstalled));
             this.Dispatcher.BeginInvoke(new MyDelegate(this.Cnopkavkl));
-            threadqqqqq.Abort();
+            threadDeleteDownloadFiles.Abort();
         }
         //Buttons enabled: start game
         public void Cnopkavkl()
@@ -454,31 +454,31 @@ namespace AB_U_Launch
             Cancalq = false;
         }
         //Unpacking into a temporary file
-        public void Razarhivaciya()
+        public void UnpackGame()
         {
             Thread.Sleep(2000);
-            threadq = new Thread(this.Razarhivaciya1);
-            threadq.Start();
-            threadq.Join();
+            threadUnzipDownload = new Thread(this.UnzipDownload);
+            threadUnzipDownload.Start();
+            threadUnzipDownload.Join();
             Thread.Sleep(2000);
-            threadqqq = new Thread(this.Razarhivaciya3);
-            threadqqq.Start();
-            threadqqq.Join();
+            threadUnzipGameArchive = new Thread(this.UnzipGameArchive);
+            threadUnzipGameArchive.Start();
+            threadUnzipGameArchive.Join();
             Thread.Sleep(2000);
-            threadqqqq = new Thread(this.Razarhivaciya2);
-            threadqqqq.Start();
-            threadqqqq.Join();
+            threadMoveGameFiles = new Thread(this.MoveGameFiles);
+            threadMoveGameFiles.Start();
+            threadMoveGameFiles.Join();
             Thread.Sleep(2000);
-            threadqqqqq = new Thread(this.Ydalenie2);
-            threadqqqqq.Start();
+            threadDeleteDownloadFiles = new Thread(this.DeleteDownloadFiles);
+            threadDeleteDownloadFiles.Start();
             Thread.Sleep(1000);
-            //stop thread "threadqq" after unzip
-            threadqq.Abort();
+            //stop thread "threadDeleteOldGame" after unzip
+            threadDeleteOldGame.Abort();
         }
-        //runs in thread "threadq"
-        public void Razarhivaciya1()
+        //runs in thread "threadUnzipDownload"
+        public void UnzipDownload()
         {
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.qq));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressUnzipDownload));
             zipfileServer = ZipFile.OpenRead(zipPath);
             foreach (ZipArchiveEntry file in zipfileServer.Entries)
             {
@@ -490,12 +490,12 @@ namespace AB_U_Launch
                 }
             }
             zipfileServer.Dispose();
-            threadq.Abort();
+            threadUnzipDownload.Abort();
         }
-        //runs in thread "threadqqqq"
-        public void Razarhivaciya2()
+        //runs in thread "threadMoveGameFiles"
+        public void MoveGameFiles()
         {
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqqq));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressMoveGameFiles));
             string[] dirs = Directory.GetFileSystemEntries(appTemlPath2 + "/TestNetWork_2");
             foreach (string dir in dirs)
             {
@@ -524,11 +524,11 @@ namespace AB_U_Launch
                     fileInfanan.MoveTo("Game/" + fileInfanan.Name);
                 }
             }
-            threadqqqq.Abort();
+            threadMoveGameFiles.Abort();
         }
-        public void Razarhivaciya3()
+        public void UnzipGameArchive()
         {
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.qqq));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressUnzipGameArchive));
             Ionic.Zip.ZipFile tests = Ionic.Zip.ZipFile.Read(zipPath2);
             tests.ExtractAll(appTemlPath2, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
             foreach (Ionic.Zip.ZipEntry toExtract in tests)
@@ -539,7 +539,7 @@ namespace AB_U_Launch
                 }
             }
             tests.Dispose();
-            threadqqq.Abort();
+            threadUnzipGameArchive.Abort();
         }
         public delegate void MyDelegate();
 
