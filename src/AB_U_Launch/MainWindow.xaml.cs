@@ -31,8 +31,8 @@ namespace AB_U_Launch
         private bool appStarting = false;
         bool isStartUnzipUpdateFileApp = true;
         bool Stopapp = false;
-        bool Cancalq = false;
-        bool Cancalqq = false;
+        bool isDownloading = false;
+        bool isInstalling = false;
         DispatcherTimer dispTimer;
         public Thread threadUnzipDownload;
         public Thread threadDeleteOldGame;
@@ -50,7 +50,7 @@ namespace AB_U_Launch
             //Read local version file
             LocateVersionXML();
             //Start the status timer
-            CAppS();
+            StartStatusTimer();
             if (File.Exists(zipPath))
             {
                 File.Delete(zipPath);
@@ -79,7 +79,7 @@ namespace AB_U_Launch
                 }
             }
             //WinTryStr
-            TextBlock();
+            ShowVersions();
         }
         private void LocateVersionXML()
         {
@@ -117,7 +117,7 @@ namespace AB_U_Launch
                 if (responseServerClient.IsSuccessStatusCode == true)
                 {
                     WebClient client = new WebClient();
-                    client.DownloadFileCompleted += CDVXMLServer;
+                    client.DownloadFileCompleted += ServerVersionDownloadCompleted;
                     client.DownloadFileAsync(new Uri(Properties.Settings.Default.Server + "/AB_U_L/main/Assets/versionServer.xml"), @"Assets/versionServer.xml");
                     Servo.Text = "Server online";
                 }
@@ -140,10 +140,10 @@ namespace AB_U_Launch
             {
                 File.Delete(zipPath);
             }
-            this.Cnopkavkl();
+            this.EnableStartGameButton();
         }
         //Downloading version.xml from server
-        private void CDVXMLServer(object sender, AsyncCompletedEventArgs e)
+        private void ServerVersionDownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
             if (e.Error != null || e.Cancelled)
             {
@@ -179,7 +179,7 @@ namespace AB_U_Launch
             UIStart();
         }
         //Outputting the values of version.xml and versionserver.xml to the textblocks
-        private void TextBlock()
+        private void ShowVersions()
         {
             TextBlokUpdate.Text = "L: " + _xmlVersionFile_L + "/" + _xmlVersionFile_G;
             TextBlockUpdate.Text = "S: " + _xmlVersionFileServer_L + "/" + _xmlVersionFileServer_G;
@@ -195,7 +195,7 @@ namespace AB_U_Launch
             this.Close();
         }
         //Starting the game
-        private void ButtonUpdatePL(object shender, RoutedEventArgs rea)
+        private void ButtonStartGame(object shender, RoutedEventArgs rea)
         {
             ProcessStartInfo startInfoUpda = new ProcessStartInfo();
             startInfoUpda.FileName = @"Game\Test_NetWork.exe";
@@ -210,14 +210,14 @@ namespace AB_U_Launch
             Stopapp = true;
         }
         //TIMER 3000ms
-        private void CAppS()
+        private void StartStatusTimer()
         {
             dispTimer = new DispatcherTimer();
-            dispTimer.Tick += new EventHandler(SAMM);
+            dispTimer.Tick += new EventHandler(StatusTimerTick);
             dispTimer.Interval = new TimeSpan(0, 0, 3);
             dispTimer.Start();
         }
-        public async void SAMM(Object source, EventArgs ea)
+        public async void StatusTimerTick(Object source, EventArgs ea)
         {
             Process[] processesUsers = Process.GetProcesses();
             foreach (Process allprocess in processesUsers)
@@ -246,9 +246,9 @@ namespace AB_U_Launch
             }
             if (appStarting == true)
             {
-                Button.Click -= ButtonUpdatePL;
+                Button.Click -= ButtonStartGame;
                 Button.Click -= ButtonGameStop;
-                Button.Click -= ButtonUpdateDialogWindow;
+                Button.Click -= ButtonDownloadGame;
                 Button.Click -= ButtonCancelDownloadApp;
                 Button.Click += ButtonGameStop;
                 Button.Content = "Stop";
@@ -256,48 +256,48 @@ namespace AB_U_Launch
             else
             {
                 //Checking for a game
-                if (!File.Exists(@"Game\Test_NetWork.exe") && Cancalq == false && Cancalqq == false)
+                if (!File.Exists(@"Game\Test_NetWork.exe") && isDownloading == false && isInstalling == false)
                 {
-                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonStartGame;
                     Button.Click -= ButtonGameStop;
-                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonDownloadGame;
                     Button.Click -= ButtonCancelDownloadApp;
                     Button.Content = "Download";
-                    Button.Click += ButtonUpdateDialogWindow;
+                    Button.Click += ButtonDownloadGame;
                 }
                 //Comparison of local and server versions
-                else if (_xmlVersionFile_G != _xmlVersionFileServer_G && _xmlVersionFile_G != "0.0.0" && Cancalq == false && Cancalqq == false)
+                else if (_xmlVersionFile_G != _xmlVersionFileServer_G && _xmlVersionFile_G != "0.0.0" && isDownloading == false && isInstalling == false)
                 {
-                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonStartGame;
                     Button.Click -= ButtonGameStop;
-                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonDownloadGame;
                     Button.Click -= ButtonCancelDownloadApp;
                     Button.Content = "Update";
-                    Button.Click += ButtonUpdateDialogWindow;
+                    Button.Click += ButtonDownloadGame;
                 }
                 //Canceling downloads
-                else if (Cancalq == true)
+                else if (isDownloading == true)
                 {
-                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonStartGame;
                     Button.Click -= ButtonGameStop;
-                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonDownloadGame;
                     Button.Click -= ButtonCancelDownloadApp;
                     Button.Content = "Cancel";
                     Button.Click += ButtonCancelDownloadApp;
                 }
                 //Игнор кнопок
-                else if (Cancalqq == true)
+                else if (isInstalling == true)
                 {
-                    Button.Click -= ButtonUpdatePL;
+                    Button.Click -= ButtonStartGame;
                     Button.Click -= ButtonGameStop;
-                    Button.Click -= ButtonUpdateDialogWindow;
+                    Button.Click -= ButtonDownloadGame;
                     Button.Click -= ButtonCancelDownloadApp;
                     Button.Content = "";
                 }
                 //Кнопки включены
                 else
                 {
-                    Cnopkavkl();
+                    EnableStartGameButton();
                 }
             }
             var serverClient = new HttpClient();
@@ -321,14 +321,14 @@ namespace AB_U_Launch
             serverClient.Dispose();
         }
 
-        ////update or download app trigger
-        private void ButtonUpdateDialogWindow(object sender, RoutedEventArgs rea)
+        //update or download app trigger
+        private void ButtonDownloadGame(object sender, RoutedEventArgs rea)
         {
             //Reassigning the value to the button
             this.Button.Content = "Cancel";
-            this.Button.Click -= ButtonUpdateDialogWindow;
+            this.Button.Click -= ButtonDownloadGame;
             this.Button.Click += ButtonCancelDownloadApp;
-            Cancalq = true;
+            isDownloading = true;
             ServerGameDownload();
         }
 
@@ -336,27 +336,27 @@ namespace AB_U_Launch
         public void ServerGameDownload()
         {
             ProgressDG.Maximum = _xmlBytesFileGameFromServer / delitel;
-            this.clientDownloadApp.DownloadFileCompleted -= CDVGameServer;
-            this.clientDownloadApp.DownloadProgressChanged -= PDServerGame;
-            this.clientDownloadApp.DownloadFileCompleted += new AsyncCompletedEventHandler(CDVGameServer);
+            this.clientDownloadApp.DownloadFileCompleted -= GameDownloadCompleted;
+            this.clientDownloadApp.DownloadProgressChanged -= GameDownloadProgressChanged;
+            this.clientDownloadApp.DownloadFileCompleted += new AsyncCompletedEventHandler(GameDownloadCompleted);
             this.clientDownloadApp.DownloadFileAsync(new Uri(Properties.Settings.Default.Server + "/AB_U_G/archive/refs/heads/main.zip"), zipPath);
-            this.clientDownloadApp.DownloadProgressChanged += new DownloadProgressChangedEventHandler(PDServerGame);
+            this.clientDownloadApp.DownloadProgressChanged += new DownloadProgressChangedEventHandler(GameDownloadProgressChanged);
         }
-        private void CDVGameServer(object sender, AsyncCompletedEventArgs e)
+        private void GameDownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            Cancalq = false;
+            isDownloading = false;
             Button.Click -= ButtonCancelDownloadApp;
             //Checking for errors or canceling a download
             if (e.Error != null || e.Cancelled)
             {
                 MessageBox.Show("Error: " + e.Error + " " + e.Cancelled);
                 clientDownloadApp.Dispose();
-                Cancalqq = false;
+                isInstalling = false;
             }
             else
             {
                 this.Button.Content = "";
-                Cancalqq = true;
+                isInstalling = true;
                 Downloadt.Text = "Delete old version game...";
                 threadDeleteOldGame = new Thread(this.DeleteOldGame);
                 threadDeleteOldGame.Start();
@@ -438,20 +438,20 @@ namespace AB_U_Launch
             Directory.Delete(appTemlPath2, true);
             Thread.Sleep(2000);
             LocateVersionXML();
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.TextBlock));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowVersions));
             this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressGameInstalled));
-            this.Dispatcher.BeginInvoke(new MyDelegate(this.Cnopkavkl));
+            this.Dispatcher.BeginInvoke(new MyDelegate(this.EnableStartGameButton));
             threadDeleteDownloadFiles.Abort();
         }
         //Buttons enabled: start game
-        public void Cnopkavkl()
+        public void EnableStartGameButton()
         {
             this.Button.Click -= ButtonGameStop;
-            this.Button.Click -= ButtonUpdatePL;
-            this.Button.Click += ButtonUpdatePL;
+            this.Button.Click -= ButtonStartGame;
+            this.Button.Click += ButtonStartGame;
             this.Button.Content = "Start Game";
-            Cancalqq = false;
-            Cancalq = false;
+            isInstalling = false;
+            isDownloading = false;
         }
         //Unpacking into a temporary file
         public void UnpackGame()
@@ -543,7 +543,7 @@ namespace AB_U_Launch
         }
         public delegate void MyDelegate();
 
-        private void PDServerGame(object sender, DownloadProgressChangedEventArgs dpcea)
+        private void GameDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs dpcea)
         {
             Downloadt.Text = "Upload: " + (dpcea.BytesReceived / delitel) + " Kb" + " || " + (_xmlBytesFileGameFromServer / delitel) + " Kb // " + Math.Truncate((float)(dpcea.BytesReceived / (float)_xmlBytesFileGameFromServer * 100f)) + "%";
             ProgressDG.Value = dpcea.BytesReceived / delitel;
