@@ -26,7 +26,7 @@ namespace AB_U_Launch
         private string _xmlVersionFile_G;
         private string _xmlVersionFileServer_G;
         private Int32 _xmlBytesFileGameFromServer;
-        private Int32 delitel = 1024 * 8;
+        private Int32 bytesDivisor = 1024 * 8;
         public int? idProcessApp = null;
         private bool appStarting = false;
         bool isStartUnzipUpdateFileApp = true;
@@ -195,17 +195,17 @@ namespace AB_U_Launch
             this.Close();
         }
         //Starting the game
-        private void ButtonStartGame(object shender, RoutedEventArgs rea)
+        private void ButtonStartGame(object sender, RoutedEventArgs rea)
         {
-            ProcessStartInfo startInfoUpda = new ProcessStartInfo();
-            startInfoUpda.FileName = @"Game\Test_NetWork.exe";
-            Process processUpda = new Process();
-            processUpda.StartInfo = startInfoUpda;
-            processUpda.Start();
-            idProcessApp = processUpda.Id;
+            ProcessStartInfo startInfoGame = new ProcessStartInfo();
+            startInfoGame.FileName = @"Game\Test_NetWork.exe";
+            Process processGame = new Process();
+            processGame.StartInfo = startInfoGame;
+            processGame.Start();
+            idProcessApp = processGame.Id;
         }
         //stop game
-        private void ButtonGameStop(object shender, RoutedEventArgs rea)
+        private void ButtonGameStop(object sender, RoutedEventArgs rea)
         {
             Stopapp = true;
         }
@@ -335,7 +335,7 @@ namespace AB_U_Launch
         //Downloading game from server
         public void ServerGameDownload()
         {
-            ProgressDG.Maximum = _xmlBytesFileGameFromServer / delitel;
+            ProgressDG.Maximum = _xmlBytesFileGameFromServer / bytesDivisor;
             this.clientDownloadApp.DownloadFileCompleted -= GameDownloadCompleted;
             this.clientDownloadApp.DownloadProgressChanged -= GameDownloadProgressChanged;
             this.clientDownloadApp.DownloadFileCompleted += new AsyncCompletedEventHandler(GameDownloadCompleted);
@@ -501,7 +501,7 @@ namespace AB_U_Launch
             {
                 FileAttributes attribut = File.GetAttributes(dir);
                 DirectoryInfo fileDir = new DirectoryInfo(dir);
-                FileInfo fileInfanan = new FileInfo(dir);
+                FileInfo fileInfo = new FileInfo(dir);
                 if (!Directory.Exists("Game/"))
                 {
                     Directory.CreateDirectory(@"Game");
@@ -517,11 +517,11 @@ namespace AB_U_Launch
                 }
                 else if ((attribut & FileAttributes.Directory) != FileAttributes.Directory)
                 {
-                    if (File.Exists("Game/" + fileInfanan.Name))
+                    if (File.Exists("Game/" + fileInfo.Name))
                     {
-                        File.Delete("Game/" + fileInfanan.Name);
+                        File.Delete("Game/" + fileInfo.Name);
                     }
-                    fileInfanan.MoveTo("Game/" + fileInfanan.Name);
+                    fileInfo.MoveTo("Game/" + fileInfo.Name);
                 }
             }
             threadMoveGameFiles.Abort();
@@ -529,24 +529,24 @@ namespace AB_U_Launch
         public void UnzipGameArchive()
         {
             this.Dispatcher.BeginInvoke(new MyDelegate(this.ShowProgressUnzipGameArchive));
-            Ionic.Zip.ZipFile tests = Ionic.Zip.ZipFile.Read(zipPath2);
-            tests.ExtractAll(appTemlPath2, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
-            foreach (Ionic.Zip.ZipEntry toExtract in tests)
+            Ionic.Zip.ZipFile gameArchive = Ionic.Zip.ZipFile.Read(zipPath2);
+            gameArchive.ExtractAll(appTemlPath2, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
+            foreach (Ionic.Zip.ZipEntry toExtract in gameArchive)
             {
                 if (toExtract.FileName == "fileName")
                 {
                     toExtract.Extract(appTemlPath2);
                 }
             }
-            tests.Dispose();
+            gameArchive.Dispose();
             threadUnzipGameArchive.Abort();
         }
         public delegate void MyDelegate();
 
         private void GameDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs dpcea)
         {
-            Downloadt.Text = "Upload: " + (dpcea.BytesReceived / delitel) + " Kb" + " || " + (_xmlBytesFileGameFromServer / delitel) + " Kb // " + Math.Truncate((float)(dpcea.BytesReceived / (float)_xmlBytesFileGameFromServer * 100f)) + "%";
-            ProgressDG.Value = dpcea.BytesReceived / delitel;
+            Downloadt.Text = "Upload: " + (dpcea.BytesReceived / bytesDivisor) + " Kb" + " || " + (_xmlBytesFileGameFromServer / bytesDivisor) + " Kb // " + Math.Truncate((float)(dpcea.BytesReceived / (float)_xmlBytesFileGameFromServer * 100f)) + "%";
+            ProgressDG.Value = dpcea.BytesReceived / bytesDivisor;
         }
     }
 }
