@@ -9,8 +9,6 @@ using System.Windows.Threading;
 using System.Xml;
 using System.IO.Compression;
 using System.Diagnostics;
-using System.Windows.Controls;
-using System.Linq.Expressions;
 
 namespace AB_U_Launch
 {
@@ -40,7 +38,7 @@ namespace AB_U_Launch
         public Thread threadMoveGameFiles;
         public Thread threadDeleteDownloadFiles;
         public ZipArchive zipfileServer;
-        System.Net.WebClient clientDownloadApp = new WebClient();
+        WebClient clientDownloadApp = new WebClient();
         bool updateL = true;
         public MainWindow()
         {
@@ -87,7 +85,7 @@ namespace AB_U_Launch
             XmlReader xmlReader = XmlReader.Create(xmlFile);
             while (xmlReader.Read())
             {
-                if ((xmlReader.NodeType == XmlNodeType.Element))
+                if (xmlReader.NodeType == XmlNodeType.Element)
                 {
                     if (xmlReader.Name == "Main")
                     {
@@ -161,7 +159,7 @@ namespace AB_U_Launch
             xmlText.DtdProcessing = DtdProcessing.Prohibit;
             while (xmlText.Read())
             {
-                if ((xmlText.NodeType == XmlNodeType.Element))
+                if (xmlText.NodeType == XmlNodeType.Element)
                 {
                     if (xmlText.Name == "Main")
                     {
@@ -370,23 +368,23 @@ namespace AB_U_Launch
             {
                 Directory.Delete("Game/", true);
                 Directory.CreateDirectory("Game");
-            };
+            }
             if (Directory.Exists(appTemlPath + "/"))
             {
                 Directory.Delete(appTemlPath + "/", true);
-            };
+            }
             if (!Directory.Exists(appTemlPath + "/"))
             {
                 Directory.CreateDirectory(appTemlPath + "/");
-            };
+            }
             if (Directory.Exists(appTemlPath2 + "/"))
             {
                 Directory.Delete(appTemlPath2 + "/", true);
-            };
+            }
             if (!Directory.Exists(appTemlPath2 + "/"))
             {
                 Directory.CreateDirectory(appTemlPath2 + "/");
-            };
+            }
             isStartUnzipUpdateFileApp = true;
             //wait for his drawing
             Thread.Sleep(2000);
@@ -545,7 +543,7 @@ namespace AB_U_Launch
 
         private void GameDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs dpcea)
         {
-            Downloadt.Text = "Upload: " + (dpcea.BytesReceived / bytesDivisor) + " Kb" + " || " + (_xmlBytesFileGameFromServer / bytesDivisor) + " Kb // " + Math.Truncate((float)(dpcea.BytesReceived / (float)_xmlBytesFileGameFromServer * 100f)) + "%";
+            Downloadt.Text = "Upload: " + (dpcea.BytesReceived / bytesDivisor) + " Kb" + " || " + (_xmlBytesFileGameFromServer / bytesDivisor) + " Kb // " + Math.Truncate(dpcea.BytesReceived / (float)_xmlBytesFileGameFromServer * 100f) + "%";
             ProgressDG.Value = dpcea.BytesReceived / bytesDivisor;
         }
     }
